@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no data or behaviour of its own in the code shown.
+/// </summary>
+public class Events : MonoBehaviour 
+{
+		/// <summary>
+		/// Initialization
+		/// </summary>
+		void Start () 
+		{
+	
+		}
+	
+		/// <summary>
+		/// Update
+		/// </summary>
+		void Update () 
+		{
+	
+		}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class SpiderControll : MonoBehaviour {
+
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+
+	
+	}
+	/// <summary>
+	/// Degrees per second by name; nothing reads it.
+	/// </summary>
+	private float AngularVelocity = 30.0f;
+
+
+	
+}
