@@ -4,6 +4,13 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
+/// What the hero is doing; a new hero walks.
+/// </summary>
+public enum EPlayerState {
+  Walk, JumpV, Damage, Death, Trapped, Win
+}
+
+/// <summary>
 /// Hero in a three-lane runner: lane changes, vertical jumps, collisions with hazards and pickups,
 /// lives, and the win sequence.
 /// </summary>

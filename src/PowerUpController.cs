@@ -3,6 +3,13 @@ using System;
 using UnityEngine;
 
 /// <summary>
+/// Which power-up the hero holds; None while no effect runs.
+/// </summary>
+public enum PowerUpType {
+  None, Rocket, SlowMotion, Shield, Magnet
+}
+
+/// <summary>
 /// Shows the active power-up's effect sprite following the hero and applies its effect until
 /// PowerUpDuration runs out.
 /// </summary>
