@@ -113,9 +113,9 @@ public class HudLevelController : MonoBehaviour
 	
 		private void SetPoints ()
 		{
-			// Points are bananas × 10 and score is points × 10. For example, 7 bananas give 70
-			// points and a score of 700.
-			int points = GameObject.FindGameObjectWithTag ("Player").GetComponent<PlayerController>().Bananas * 10;
+			// Points are the bananas and score is points × 10, as LevelComplete shows them. For
+			// example, 7 bananas give 7 points and a score of 70.
+			int points = GameObject.FindGameObjectWithTag ("Player").GetComponent<PlayerController>().Bananas;
 			int score = points * 10;
 			GameObject.Find ("HudPoints").GetComponent<tk2dTextMesh> ().text = points.ToString ();
 			GameObject.Find ("HudScore").GetComponent<tk2dTextMesh> ().text = score.ToString ();

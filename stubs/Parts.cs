@@ -102,7 +102,7 @@ namespace UnityEngine
 
 		public override string ToString ()
 		{
-			return "(" + string.Join (", ", new[] { x, y, z }.Select (f => f.ToString ("0.##", CultureInfo.InvariantCulture))) + ")";
+			return "(" + string.Join (", ", new[] { x, y, z }.Select (f => (Math.Round (f, 2) + 0.0).ToString (CultureInfo.InvariantCulture))) + ")";
 		}
 	}
 
