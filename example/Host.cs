@@ -12,12 +12,16 @@ public static class Host
 {
 	public const float FrameStep = 1f / 30f;
 
+	/// <summary>
+	/// Reads commands until the game quits or the input ends, which closes the game.
+	/// </summary>
 	public static void Main ()
 	{
 		Start ();
 		string line;
 		while (!EngineLoop.HasQuit && (line = Console.ReadLine ()) != null)
 			Console.Write (Run (line));
+		Application.Quit ();
 	}
 
 	/// <summary>

@@ -69,9 +69,7 @@ public class AutoDestroyController : MonoBehaviour
 						
 						break;
 						
-					// This case label is spelled "DangerObejct", so it matches only objects
-					// carrying exactly that tag and not "DangerObject".
-					case "DangerObejct":
+					case "DangerObject":
 						
 						switch (hit.gameObject.tag)
 						{
@@ -139,7 +137,7 @@ public class AutoDestroyController : MonoBehaviour
 							
 						break;
 							
-				case "DangerObejct":
+				case "DangerObject":
 							
 						switch (hit.gameObject.tag)
 						{

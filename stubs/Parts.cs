@@ -215,12 +215,19 @@ namespace UnityEngine
 		/// </summary>
 		public static void LoadLevel (string name) { EngineLoop.s_PendingLevel = name; }
 
-		public static void Quit () { EngineLoop.HasQuit = true; }
+		/// <summary>
+		/// Ends the game; the saved prefs are written, as Unity does when the application quits.
+		/// </summary>
+		public static void Quit ()
+		{
+			EngineLoop.HasQuit = true;
+			PlayerPrefs.Save ();
+		}
 	}
 
 	/// <summary>
-	/// Saved ints in a plain key=value file, read at first use and written by Save. The file is
-	/// PlayerPrefs.txt in the working folder, or the one PLAYERPREFS_FILE names.
+	/// Saved ints in a plain key=value file, read at first use and written by Save and on Quit. The
+	/// file is PlayerPrefs.txt in the working folder, or the one PLAYERPREFS_FILE names.
 	/// </summary>
 	public static class PlayerPrefs
 	{

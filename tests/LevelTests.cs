@@ -74,6 +74,8 @@ public class LevelTests
 		Game.Run ("hit Banana Coconut");
 		Assert.NotNull (GameObject.Find ("Banana(Clone)"));
 		Assert.Null (GameObject.Find ("Coconut(Clone)"));
+		Game.Run ("hit Coconut Dart");
+		Assert.Empty (Game.Tagged ("DangerObject"));
 		Game.Run ("hit Rocket Banana", "hit Rocket Coconut");
 		Assert.Equal (new[] { "Banana(Clone)", "Rocket(Clone)", "Rocket(Clone)" }, Game.Tagged ("Bonus").Concat (Game.Tagged ("PowerUp")).Concat (Game.Tagged ("DangerObject")).Select (go => go.name));
 
