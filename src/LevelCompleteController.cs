@@ -15,10 +15,11 @@ public class LevelCompleteController : MonoBehaviour
 				PlayerPrefs.SetInt ("IsSaved", 1);
 				PlayerPrefs.SetInt ("CurrentSubLevel", GameDataController.CurrentSubLevel);
 			
-				// Clearing sub-level 3 unlocks the next level and resets the saved sub-level to 1.
+				// Clearing sub-level 3 unlocks the level after this one, if it is still locked, and
+				// resets the saved sub-level to 1.
 				if (GameDataController.CurrentSubLevel == 4)
 				{
-					GameDataController.MaxLevel++;
+					GameDataController.MaxLevel = System.Math.Max (GameDataController.MaxLevel, GameDataController.CurrentLevel + 1);
 						PlayerPrefs.SetInt ("CurrentSubLevel", 1);
 						PlayerPrefs.SetInt ("MaxLevel", GameDataController.MaxLevel);
 				}

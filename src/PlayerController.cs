@@ -217,6 +217,9 @@ public class PlayerController : MonoBehaviour {
   private IEnumerator OnVerticalJumpCoroutine() {
     yield return new WaitForSeconds(1.0f);
     gameObject.transform.position = gameObject.transform.position + Vector3.forward * 2;
+    // A win, damage or net during the jump keeps its own state and clip.
+    if( m_State != EPlayerState.JumpV )
+      yield break;
     m_State = EPlayerState.Walk;
     GetComponent<tk2dSpriteAnimator>().Play("Walk");
   }

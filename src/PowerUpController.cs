@@ -85,8 +85,11 @@ public class PowerUpController : MonoBehaviour {
     GameObject player = GameObject.FindWithTag("Player");
 
     // Picking up the same type again neither refreshes the timer nor spawns a second effect.
+    // A different type first ends the running one: its effect, its timer and its speed.
     if( powerUpArgs.Type != m_CurrentType ) {
       
+      EndPowerUp();
+      player.GetComponent<PlayerController>().PowerUp = powerUpArgs.Type;
       m_CurrentType = powerUpArgs.Type;
 
       switch( m_CurrentType ) {

@@ -63,8 +63,9 @@ public class ScrollController : MonoBehaviour {
           OnSecureZone.Invoke(this, null);
         }
     }
-    else {
-      // The last step snaps the remaining distance so the final segment ends aligned.
+    else if( !m_HasEndedScroll ) {
+      // The last step snaps the remaining distance once, so the final segment ends aligned.
+      m_HasEndedScroll = true;
       transform.Translate(Vector3.down * (m_ParalaxSize - m_CurrentDistance));
       Destroy(this, Time.deltaTime);
       if( OnTreeTop != null)

@@ -174,7 +174,10 @@ public class LevelTests
 		Assert.Equal (15f, Speed);
 
 		Game.Start ("Level1");
-		Game.Run ("hit Shield", "hit Coconut");
+		Game.Run ("hit Rocket", "wait 1", "hit Shield");
+		Assert.Equal (25f, Speed);
+		Assert.Null (GameObject.Find ("RocketEffect(Clone)"));
+		Game.Run ("wait 4.5", "hit Coconut");
 		Assert.Equal (3, Game.Hero.Lifes);
 		Game.Run ("hit SpikesH");
 		Assert.Equal (new object[] { 2, PowerUpType.None }, new object[] { Game.Hero.Lifes, Game.Hero.PowerUp });
@@ -213,7 +216,7 @@ public class LevelTests
 		Game.Start ("Level1");
 		GameDataController.BananaCount = 100;
 		GameDataController.TotalScore = 1000;
-		Game.Run ("hit Banana", "hit Bunch");
+		Game.Run ("hit Banana", "hit Bunch", "click CocoJump", "wait 0.5");
 		GameObject.Find ("BackgroundControl").GetComponent<BackgroundController> ().OnEndLevel (null, null);
 		Game.Run ("wait 1");
 		Assert.Equal ("Tarzan", Hero.GetComponent<tk2dSpriteAnimator> ().clipName);

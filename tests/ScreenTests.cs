@@ -202,13 +202,14 @@ public class ScreenTests
 		Assert.Equal ("SubLevel", Game.Scene);
 
 		Host.Start ("LevelComplete");
+		Assert.Equal (2, GameDataController.MaxLevel);
 		Game.Run ("click ButtonNext");
 		Assert.Equal ("Map", Game.Scene);
 		Assert.True (GameDataController.FirstLevelPassed);
 
 		Game.Fresh ("GamePassedCounter=7");
 		GameDataController.CurrentSubLevel = 3;
-		GameDataController.MaxLevel = 5;
+		GameDataController.CurrentLevel = GameDataController.MaxLevel = 5;
 		GameDataController.GamePassedCounter = 7;
 		GameDataController.CharacterIndex = 3;
 		Host.Start ("LevelComplete");
