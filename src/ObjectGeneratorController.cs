@@ -83,12 +83,12 @@ public class ObjectGeneratorController : MonoBehaviour {
 			yield return new WaitForSeconds(m_FallingTickTime);
 			// Integer Random.Range excludes the max, so the lane is -1, 0 or 1, giving x of -10, 0
 			// or 10.
-			int m_Zone = Random.Range(-1,2);
+			int zone = Random.Range(-1,2);
 			
 			GameObject objPrefab = GetRandomObject(FallingObjects);
 			
 			if(objPrefab != null) {
-				GameObject obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*m_Zone,Quaternion.identity) as GameObject;
+				GameObject obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*zone,Quaternion.identity) as GameObject;
 				
 			}
 		}
@@ -97,22 +97,22 @@ public class ObjectGeneratorController : MonoBehaviour {
 	IEnumerator ObstacleCoroutine() {
 		while(IsActive) {
 			yield return new WaitForSeconds(m_ObstacleTickTime);
-			int m_Zone = Random.Range(-1,2);
+			int zone = Random.Range(-1,2);
 			GameObject objPrefab = GetRandomObject(ObstacleObjects);
 			GameObject obj = null;
 			
 			// Only these prefab names are spawned; any other obstacle prefab picked is skipped.
 			if(objPrefab != null && (objPrefab.name=="SpikesH" || objPrefab.name == "Spider")) {
-				obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*m_Zone,Quaternion.identity) as GameObject;
+				obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*zone,Quaternion.identity) as GameObject;
 			}
 			if(objPrefab != null && (objPrefab.name=="Branch" || objPrefab.name=="SpikesV")) {
 				// Branches and vertical spikes sit on a wall, so the centre lane is rerolled until
 				// a side is picked.
-				while(m_Zone == 0) {
-					m_Zone = Random.Range(-1,2);
+				while(zone == 0) {
+					zone = Random.Range(-1,2);
 				}
 				if(objPrefab.name == "Branch") {
-					obj = Instantiate(objPrefab,m_FallingPosition+Vector3.forward+Vector3.right*5*m_Zone,Quaternion.identity) as GameObject;
+					obj = Instantiate(objPrefab,m_FallingPosition+Vector3.forward+Vector3.right*5*zone,Quaternion.identity) as GameObject;
 					// Random.Range(-1,1) yields -1 or 0, an even chance to mirror the branch.
 					if(Random.Range(-1,1)<0) {
 						obj.transform.localScale = new Vector3(-1,1,1);
@@ -121,9 +121,9 @@ public class ObjectGeneratorController : MonoBehaviour {
 					}
 				}
 				if(objPrefab.name == "SpikesV") {
-					obj = Instantiate(objPrefab,m_FallingPosition+Vector3.forward+Vector3.right*7*m_Zone,Quaternion.identity) as GameObject;
+					obj = Instantiate(objPrefab,m_FallingPosition+Vector3.forward+Vector3.right*7*zone,Quaternion.identity) as GameObject;
 					// Scale x of -1 or 1 mirrors the spikes to face inward from their wall.
-					obj.transform.localScale = new Vector3(m_Zone,1,1);
+					obj.transform.localScale = new Vector3(zone,1,1);
 				}
 			}
 		}
@@ -132,29 +132,29 @@ public class ObjectGeneratorController : MonoBehaviour {
 	IEnumerator TrapCoroutine() {
 		while(IsActive) {
 			yield return new WaitForSeconds(m_TrapTickTime);
-			int m_Zone = Random.Range(-1,2);
+			int zone = Random.Range(-1,2);
 			GameObject objPrefab = GetRandomObject(TrappingObjects);
 			// Darts come from below: the alert shows at y -15, z -1, then the dart spawns at y -28
 			// and is pushed up.
 			if(objPrefab != null && objPrefab.name == "Dart") {
-				GameObject alert = Instantiate(this.AlertPrefab,m_AlertDownPosition*-1+Vector3.right*10*m_Zone, Quaternion.identity) as GameObject;
+				GameObject alert = Instantiate(this.AlertPrefab,m_AlertDownPosition*-1+Vector3.right*10*zone, Quaternion.identity) as GameObject;
 				alert.GetComponent<AlertController>().Type = AlertType.Down;
 				// The alert delay holds this loop, so the next trap comes after alert time plus
 				// tick time.
 				yield return  new WaitForSeconds(m_AlertTime);
-				GameObject dart= Instantiate(objPrefab, m_FallingPosition*-1f+Vector3.right*10*m_Zone,Quaternion.identity) as GameObject;
+				GameObject dart= Instantiate(objPrefab, m_FallingPosition*-1f+Vector3.right*10*zone,Quaternion.identity) as GameObject;
 				dart.GetComponent<Rigidbody>().AddForce(Vector3.up*50,ForceMode.Impulse);
 			}
 			// Nets only come from a side lane; a centre roll spawns no trap this tick.
-			if(objPrefab != null && objPrefab.name == "Net" && Mathf.Abs(m_Zone) == 1) {
-				GameObject alert = Instantiate(this.AlertPrefab,m_AlertSidePosition+Vector3.right*13*m_Zone, Quaternion.identity) as GameObject;
-				alert.GetComponent<AlertController>().Type = (m_Zone==-1)? AlertType.Left:AlertType.Right;
+			if(objPrefab != null && objPrefab.name == "Net" && Mathf.Abs(zone) == 1) {
+				GameObject alert = Instantiate(this.AlertPrefab,m_AlertSidePosition+Vector3.right*13*zone, Quaternion.identity) as GameObject;
+				alert.GetComponent<AlertController>().Type = (zone==-1)? AlertType.Left:AlertType.Right;
 				yield return new WaitForSeconds(m_AlertTime);
-				GameObject net = Instantiate(objPrefab,m_AlertSidePosition+Vector3.right*14*m_Zone,Quaternion.identity) as GameObject;
+				GameObject net = Instantiate(objPrefab,m_AlertSidePosition+Vector3.right*14*zone,Quaternion.identity) as GameObject;
 				// Force and rotation both use the negated lane, so the net moves toward the centre
 				// and turns to face it.
-				net.GetComponent<Rigidbody>().AddForce(Vector3.right*m_Zone*120*-1,ForceMode.Force);
-				net.transform.Rotate(Vector3.forward,90*m_Zone*-1);
+				net.GetComponent<Rigidbody>().AddForce(Vector3.right*zone*120*-1,ForceMode.Force);
+				net.transform.Rotate(Vector3.forward,90*zone*-1);
 			}
 		}
 	}
@@ -162,11 +162,11 @@ public class ObjectGeneratorController : MonoBehaviour {
 	IEnumerator BonusCoroutine() {
 		while(IsActive) {
 			yield return new WaitForSeconds(m_BonusTickTime);
-			int m_Zone = Random.Range(-1,2);
+			int zone = Random.Range(-1,2);
 			GameObject objPrefab = GetRandomObject(BonusObjects);
 			
 			if(objPrefab != null) {
-				GameObject obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*m_Zone,Quaternion.identity) as GameObject;
+				GameObject obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*zone,Quaternion.identity) as GameObject;
 			}
 		}
 	}
@@ -174,11 +174,11 @@ public class ObjectGeneratorController : MonoBehaviour {
 	IEnumerator PowerUpCoroutine() {
 		while(IsActive) {
 			yield return new WaitForSeconds(m_PowerUpTickTime);
-			int m_Zone = Random.Range(-1,2);
+			int zone = Random.Range(-1,2);
 			GameObject objPrefab = GetRandomObject(PowerUpObjects);
 			
 			if(objPrefab != null) {
-				GameObject obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*m_Zone,Quaternion.identity) as GameObject;
+				GameObject obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*zone,Quaternion.identity) as GameObject;
 			}
 		}
 	}
