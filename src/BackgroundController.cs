@@ -52,7 +52,6 @@ public class BackgroundController : MonoBehaviour
 		/// <param name="args">Arguments.</param>
 		private void OnTreeEndScroll(object sender, System.EventArgs args)
 		{
-				ScrollController controller = sender as ScrollController;
 				EndScrollEventArgs endScrollArgs = args as EndScrollEventArgs;
 				
 				GameObject tree = null;

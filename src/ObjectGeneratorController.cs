@@ -88,7 +88,7 @@ public class ObjectGeneratorController : MonoBehaviour {
 			GameObject objPrefab = GetRandomObject(FallingObjects);
 			
 			if(objPrefab != null) {
-				GameObject obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*zone,Quaternion.identity) as GameObject;
+				Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*zone,Quaternion.identity);
 				
 			}
 		}
@@ -166,7 +166,7 @@ public class ObjectGeneratorController : MonoBehaviour {
 			GameObject objPrefab = GetRandomObject(BonusObjects);
 			
 			if(objPrefab != null) {
-				GameObject obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*zone,Quaternion.identity) as GameObject;
+				Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*zone,Quaternion.identity);
 			}
 		}
 	}
@@ -178,7 +178,7 @@ public class ObjectGeneratorController : MonoBehaviour {
 			GameObject objPrefab = GetRandomObject(PowerUpObjects);
 			
 			if(objPrefab != null) {
-				GameObject obj = Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*zone,Quaternion.identity) as GameObject;
+				Instantiate(objPrefab,m_FallingPosition+Vector3.right*10*zone,Quaternion.identity);
 			}
 		}
 	}
