@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds no data or behaviour of its own in the code shown.
+/// Holds no data or behaviour of its own.
 /// </summary>
 public class Events : MonoBehaviour 
 {

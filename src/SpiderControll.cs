@@ -15,7 +15,7 @@ public class SpiderControll : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Degrees per second by name; nothing reads it.
+	/// Degrees per second, going by its name; nothing reads it.
 	/// </summary>
 	private float AngularVelocity = 30.0f;
 
